@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty marker component; it holds no data.
+/// </summary>
+public class PlayerType : MonoBehaviour
+{
+}
