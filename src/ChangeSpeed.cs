@@ -1,0 +1,9 @@
+/// <summary>
+/// How often tiles are removed.
+/// </summary>
+public enum ChangeSpeed
+{
+	Slow,
+	Medium,
+	Frantic
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Chosen on the title panel; VsHuman puts a second human on the right.
+/// </summary>
+public enum Difficulty
+{
+	Easy,
+	Medium,
+	Hard,
+	VsHuman
+}
