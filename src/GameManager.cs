@@ -82,7 +82,7 @@ public class GameManager : MonoBehaviour
 
 	private void OnEnable()
 	{
-		Instance = this;
+		if (Instance == null) Instance = this;
 	}
 	void Start()
 	{

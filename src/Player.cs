@@ -55,11 +55,10 @@ public class Player : MonoBehaviour
 			case GameColor.Red:
 				newMaterial = _characterMaterials[1];
 				break;
-			// Returns early, so a None colour leaves the current material unchanged.
 			case GameColor.None:
 			default:
 				newMaterial = _characterMaterials[0];
-				return;
+				break;
 		}
 
 		// Falls back to the first child mesh when no renderer was assigned.
