@@ -123,7 +123,7 @@ public class Player : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		switch (other.tag.ToString().ToLower())
+		switch (other.tag.ToLower())
 		{
 			case "hazard":
 				// Shots never harm characters of their own colour.
